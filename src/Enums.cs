@@ -33,7 +33,15 @@ namespace JalvoRia.VBReport.Web
 		Inset,
 		Outset,
 		Dashed,
-		Dotted
+		Dotted,
+		NotSet
+	}
+	/// <summary>
+	/// Viewer error number enum
+	/// </summary>
+	public enum ErrorNo
+	{
+		NotError
 	}
 
 }

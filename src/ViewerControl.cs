@@ -766,13 +766,13 @@ namespace JalvoRia.VBReport.Web
                         // to end before any other HTML comment closes.
                         int ei = page.IndexOf("-->");
                         val = page.Substring(si + "<!--AdvPaperAttribute:".Length, ei - (si + "<!--AdvPaperAttribute:".Length));
-                    }
 
-                    // PagesAttribute
-                    var serializer = new DataContractJsonSerializer(typeof(WebPagesAttribute));
-                    using (MemoryStream mstream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(val), false))
-                    {
-                        attr = (WebPagesAttribute)serializer.ReadObject(mstream);
+                        // PagesAttribute (a page without the comment falls back to the default below)
+                        var serializer = new DataContractJsonSerializer(typeof(WebPagesAttribute));
+                        using (MemoryStream mstream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(val), false))
+                        {
+                            attr = (WebPagesAttribute)serializer.ReadObject(mstream);
+                        }
                     }
                 }
                 else
@@ -2246,6 +2246,14 @@ namespace JalvoRia.VBReport.Web
         {
             try
             {
+                if (!this.useScriptManager)
+                {
+                    // Without a ScriptManager there are no script descriptors to register.
+                    RenderBeginTag(writer);
+                    RenderContents(writer);
+                    RenderEndTag(writer);
+                    return;
+                }
                 base.Render(writer);
             }
             catch
