@@ -357,7 +357,9 @@ namespace JalvoRia.VBReport.Web
                     // 表示ページを保存
                     this.ViewPage = pageNo;
 
-                    // レイアウトの再計算
+                    // レイアウトの再計算 (the buttons must exist and be visible at PreRender to
+                    // register for the next postback)
+                    EnsureChildControls();
                     RedrawLayout(value.Count, ref pageNo);
                 }
                 else

@@ -1,0 +1,127 @@
+// End-to-end tests of the example site in headless Chromium. The site is started here, on
+// 127.0.0.1, with example/start; window.print is replaced by a recorder of #VBReport_PrintBody.
+const { test, before, after } = require('node:test');
+const assert = require('node:assert');
+const { spawn } = require('node:child_process');
+const path = require('node:path');
+const { chromium } = require('playwright-core');
+
+const port = process.env.TEST_PORT || '18080';
+const base = `http://127.0.0.1:${port}/`;
+let site, browser;
+
+before(async () => {
+    site = spawn(path.join(__dirname, '../../example/start'), {
+        env: { ...process.env, PORT: port, FASTCGI_PORT: process.env.TEST_FASTCGI_PORT || '19000' },
+        stdio: ['ignore', 'pipe', 'inherit'],
+        detached: true,
+    });
+    await new Promise((resolve, reject) => {
+        site.stdout.on('data', data => { if (String(data).includes(base)) resolve(); });
+        site.on('exit', code => reject(new Error(`example/start exited with ${code}`)));
+    });
+    browser = await chromium.launch({
+        executablePath: '/usr/bin/chromium',
+        args: ['--no-sandbox', '--disable-gpu', '--disable-background-networking', '--disable-component-update', '--disable-sync', '--no-first-run'],
+    });
+});
+
+after(async () => {
+    if (browser) await browser.close();
+    if (site) process.kill(-site.pid);
+});
+
+async function open(name) {
+    const page = await browser.newPage();
+    const errors = [];
+    page.on('pageerror', error => errors.push(error.message));
+    page.errors = errors;
+    await page.addInitScript(() => {
+        window.printed = [];
+        window.print = () => window.printed.push(document.getElementById('VBReport_PrintBody').innerHTML);
+    });
+    for (let tries = 0; ; tries++) {
+        try {
+            await page.goto(base + name, { timeout: 120000 });
+            break;
+        } catch (error) {
+            if (tries >= 30) throw error;
+            await new Promise(resolve => setTimeout(resolve, 1000));
+        }
+    }
+    return page;
+}
+
+async function shown(page) {
+    return {
+        box: await page.inputValue('#viewer_textboxPage'),
+        label: await page.textContent('#viewer_labelTotalPage'),
+        text: (await page.textContent('#viewer_PrintParent')).trim(),
+    };
+}
+
+async function postBack(page, action) {
+    await Promise.all([page.waitForNavigation(), action()]);
+}
+
+// Mono marks a disabled ImageButton with the aspNetDisabled class instead of the attribute.
+const disabled = (page, button) => page.$eval('#viewer_button' + button,
+    element => element.disabled || element.classList.contains('aspNetDisabled'));
+
+test('job 2: the toolbar buttons page through the report, the first click included', async () => {
+    const page = await open('Default.aspx');
+    assert.deepStrictEqual(await shown(page), { box: '1', label: ' / 3', text: 'Example report, page 1' });
+    assert.ok(await disabled(page, 'First') && await disabled(page, 'Prev'));
+
+    await postBack(page, () => page.click('#viewer_buttonNext'));
+    assert.strictEqual((await shown(page)).text, 'Example report, page 2');
+    assert.ok(!await disabled(page, 'First') && !await disabled(page, 'Next'));
+
+    await postBack(page, () => page.click('#viewer_buttonLast'));
+    assert.deepStrictEqual(await shown(page), { box: '3', label: ' / 3', text: 'Example report, page 3' });
+    assert.ok(await disabled(page, 'Next') && await disabled(page, 'Last'));
+
+    await postBack(page, () => page.click('#viewer_buttonPrev'));
+    assert.strictEqual((await shown(page)).text, 'Example report, page 2');
+    await postBack(page, () => page.click('#viewer_buttonFirst'));
+    assert.strictEqual((await shown(page)).text, 'Example report, page 1');
+});
+
+test('job 3: a typed page number is read by the page box rules', async () => {
+    const page = await open('Default.aspx');
+    const type = async text => {
+        await page.fill('#viewer_textboxPage', text);
+        await postBack(page, () => page.press('#viewer_textboxPage', 'Tab'));
+        return (await shown(page)).text;
+    };
+    assert.strictEqual(await type('2 / 3'), 'Example report, page 2');
+    assert.strictEqual(await type(''), 'Example report, page 2');
+    assert.strictEqual(await type('abc'), 'Example report, page 2');
+    assert.strictEqual(await type('p1a2'), 'Example report, page 3');
+    assert.strictEqual(await type('0'), 'Example report, page 1');
+});
+
+test('job 4: print current prints the shown page alone and restores the view', async () => {
+    const page = await open('Default.aspx');
+    await postBack(page, () => page.click('#viewer_buttonNext'));
+    await page.click('#viewer_buttonPrintCurrent');
+
+    const printed = await page.evaluate(() => window.printed);
+    assert.strictEqual(printed.length, 1);
+    assert.match(printed[0], /page 2/);
+    assert.doesNotMatch(printed[0], /page [13]/);
+    assert.strictEqual(await page.$$eval('#VBReport_PrintBody, .VBReport_PageOff', elements => elements.length), 0);
+    assert.strictEqual((await shown(page)).text, 'Example report, page 2');
+});
+
+test('job 5: print all posts back and prints every page, one per sheet', async () => {
+    const page = await open('Default.aspx');
+    await postBack(page, () => page.click('#viewer_buttonPrintAll'));
+    await page.waitForFunction(() => window.printed.length > 0);
+
+    const printed = await page.evaluate(() => window.printed);
+    assert.strictEqual(printed.length, 1);
+    assert.match(printed[0], /page 1[\s\S]*class="VBReport_PageBreak"[\s\S]*page 2[\s\S]*class="VBReport_PageBreak"[\s\S]*page 3/);
+    assert.strictEqual(await page.$$eval('#VBReport_PrintAllBody, #VBReport_PrintBody, .VBReport_PageOff', elements => elements.length), 0);
+    assert.deepStrictEqual(page.errors, []);
+});
