@@ -1690,6 +1690,12 @@ namespace JalvoRia.VBReport.Web
         /// <returns></returns>
         private string ReplacePageId(string page, string oldId, string newId)
         {
+            // A part the page does not have (an empty id) is not renamed.
+            if (oldId == "")
+            {
+                return page;
+            }
+
             // 印刷用ページID変換
             page = page.Replace("#" + oldId, "#" + newId);
             page = page.Replace("id=\"" + oldId, "id=\"" + newId);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Web;
 using System.Web.UI;
-using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
 using JalvoRia.VBReport.Web;
 using Xunit;
 
@@ -14,19 +14,30 @@ public class ViewerControlTests
         + "<style>#vbreport10_S1_P1 {{}}</style><div id=\"vbreport10_S1_P1\" data-adv-width=\"0\" data-adv-height=\"0\">HTML page {0}</div>"
         + "<script type=\"text/javascript\">var vbreport10_S1_P1Table = new TableCreator('vbreport10_S1_P1', 1);</script>";
 
-    /// <summary>The page is the control's caller: it holds the control and sets Pages on Load.</summary>
+    /// <summary>The page is the control's caller: it holds the control in its form and sets Pages on
+    /// Load.</summary>
     class TestPage : Page
     {
-        public override void VerifyRenderingInServerForm(Control control) { }
+        // Mono's form reads HttpContext.Current here; set anywhere else it sends the
+        // configuration lookups to a web application that a test does not have.
+        protected override void OnPreRenderComplete(EventArgs e)
+        {
+            HttpContext.Current = Context;
+            base.OnPreRenderComplete(e);
+            HttpContext.Current = null;
+        }
     }
 
-    static string Render(ViewerControl viewer, Action<ViewerControl> onLoad)
+    /// <summary>Runs a request of a page that holds the viewer; a query string makes it a postback.</summary>
+    static string Render(ViewerControl viewer, Action<ViewerControl> onLoad, string query = "")
     {
         var page = new TestPage { EnableEventValidation = false };
-        page.Controls.Add(viewer);
+        var form = new HtmlForm { ID = "form1" };
+        page.Controls.Add(form);
+        form.Controls.Add(viewer);
         page.Load += (s, e) => onLoad(viewer);
         var output = new StringWriter();
-        var context = new HttpContext(new HttpRequest("Default.aspx", "http://localhost/Default.aspx", ""), new HttpResponse(output));
+        var context = new HttpContext(new HttpRequest("Default.aspx", "http://localhost/Default.aspx", query), new HttpResponse(output));
         ((IHttpHandler)page).ProcessRequest(context);
         return output.ToString();
     }
@@ -96,6 +107,31 @@ public class ViewerControlTests
         string page = PreviewPage(html);
         Assert.Contains("id=\"vbreport10_S1_header\" data-adv-height=\"21\"", page);
         Assert.Contains("data-adv-height=\"648\">HTML page 1", page);
+    }
+
+    /// <summary>Sends the view state of a render back with the given fields, as a form does.</summary>
+    static string PostBack(string html, string fields)
+    {
+        string key = "id=\"__VIEWSTATE\" value=\"";
+        int start = html.IndexOf(key) + key.Length;
+        string viewState = html.Substring(start, html.IndexOf('"', start) - start);
+        return Render(new ViewerControl { ID = "viewer" }, v => { }, "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState) + "&" + fields);
+    }
+
+    [Fact]
+    public void PrintAllRenamesTheIdsOfAnHtmlPageWithoutFooter()
+    {
+        string page = "<style>#vbreport10_S1_header {} #vbreport10_S1_P1 {} </style><div id=\"vbreport10_S1_header\">H</div>"
+            + "<div id=\"vbreport10_S1_P1\" data-adv-width=\"0\">B</div>"
+            + "<script type=\"text/javascript\">var vbreport10_S1_P1Table = new TableCreator('vbreport10_S1_P1', 1);</script>";
+        string html = Render(new ViewerControl { ID = "viewer" }, v => v.Pages = new List<string> { page, page });
+
+        html = PostBack(html, "viewer%24buttonPrintAll.x=1&viewer%24buttonPrintAll.y=1&viewer%24textboxPage=1");
+
+        string printAll = html.Substring(html.IndexOf("<div id=\"VBReport_PrintAllBody\">"));
+        Assert.Contains("#vbreport10_PrintAll1_header {} #vbreport10_PrintAll1 {}", printAll);
+        Assert.Contains("<div id=\"vbreport10_PrintAll1_header\">H</div><div id=\"vbreport10_PrintAll1\" ", printAll);
+        Assert.Contains("var vbreport10_PrintAll2Table = new TableCreator('vbreport10_PrintAll2', 1);", printAll);
     }
 
     [Fact]
