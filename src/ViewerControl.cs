@@ -21,6 +21,8 @@ using System.Web.UI.Design.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
+[assembly: WebResource("JalvoRia.VBReport.Web.ViewerClientControl.js", "text/javascript")]
+
 namespace JalvoRia.VBReport.Web
 {
     #region <ViewerControl クラス>

@@ -1,5 +1,6 @@
 // End-to-end tests of the example site in headless Chromium. The site is started here, on
-// 127.0.0.1, with example/start; window.print is replaced by a recorder of #VBReport_PrintBody.
+// 127.0.0.1, with example/start; window.print is replaced by a recorder of #VBReport_PrintBody:
+// its markup, and the text that it shows.
 const { test, before, after } = require('node:test');
 const assert = require('node:assert');
 const { spawn } = require('node:child_process');
@@ -38,7 +39,10 @@ async function open(name) {
     page.errors = errors;
     await page.addInitScript(() => {
         window.printed = [];
-        window.print = () => window.printed.push(document.getElementById('VBReport_PrintBody').innerHTML);
+        window.print = () => {
+            const body = document.getElementById('VBReport_PrintBody');
+            window.printed.push({ html: body.innerHTML, text: body.innerText.trim().replace(/\s+/g, ' ') });
+        };
     });
     for (let tries = 0; ; tries++) {
         try {
@@ -108,8 +112,7 @@ test('job 4: print current prints the shown page alone and restores the view', a
 
     const printed = await page.evaluate(() => window.printed);
     assert.strictEqual(printed.length, 1);
-    assert.match(printed[0], /page 2/);
-    assert.doesNotMatch(printed[0], /page [13]/);
+    assert.strictEqual(printed[0].text, 'Example report, page 2');
     assert.strictEqual(await page.$$eval('#VBReport_PrintBody, .VBReport_PageOff', elements => elements.length), 0);
     assert.strictEqual((await shown(page)).text, 'Example report, page 2');
 });
@@ -121,7 +124,45 @@ test('job 5: print all posts back and prints every page, one per sheet', async (
 
     const printed = await page.evaluate(() => window.printed);
     assert.strictEqual(printed.length, 1);
-    assert.match(printed[0], /page 1[\s\S]*class="VBReport_PageBreak"[\s\S]*page 2[\s\S]*class="VBReport_PageBreak"[\s\S]*page 3/);
+    assert.strictEqual(printed[0].text, 'Example report, page 1 Example report, page 2 Example report, page 3');
+    assert.strictEqual(printed[0].html.match(/class="VBReport_PageBreak"/g).length, 2);
     assert.strictEqual(await page.$$eval('#VBReport_PrintAllBody, #VBReport_PrintBody, .VBReport_PageOff', elements => elements.length), 0);
+    assert.deepStrictEqual(page.errors, []);
+});
+
+test('job 6: with a ScriptManager the client control pages and prints with no postback', async () => {
+    const page = await open('Ajax.aspx');
+    await page.evaluate(() => { window.loadedOnce = true; });
+    const visible = () => page.$$eval('#viewer_PrintParent > div', pages => pages.map(div => div.style.display));
+
+    assert.deepStrictEqual(await visible(), ['block', 'none', 'none']);
+    assert.strictEqual(await page.inputValue('#viewer_textboxPage'), '1');
+    assert.ok(await disabled(page, 'First') && await disabled(page, 'Prev') && !await disabled(page, 'Next'));
+
+    await page.click('#viewer_buttonNext');
+    assert.deepStrictEqual(await visible(), ['none', 'block', 'none']);
+    await page.click('#viewer_buttonLast');
+    assert.deepStrictEqual(await visible(), ['none', 'none', 'block']);
+    assert.ok(await disabled(page, 'Next') && await disabled(page, 'Last') && !await disabled(page, 'Prev'));
+    await page.click('#viewer_buttonFirst');
+    assert.strictEqual(await page.inputValue('#viewer_textboxPage'), '1');
+
+    await page.fill('#viewer_textboxPage', 'p0a2');
+    await page.press('#viewer_textboxPage', 'Enter');
+    assert.deepStrictEqual(await visible(), ['none', 'block', 'none']);
+    await page.fill('#viewer_textboxPage', 'abc');
+    await page.press('#viewer_textboxPage', 'Tab');
+    assert.strictEqual(await page.inputValue('#viewer_textboxPage'), '2');
+    await page.click('#viewer_buttonPrev');
+    assert.deepStrictEqual(await visible(), ['block', 'none', 'none']);
+
+    await page.click('#viewer_buttonPrintCurrent');
+    await page.click('#viewer_buttonPrintAll');
+    const [current, all] = await page.evaluate(() => window.printed);
+    assert.strictEqual(current.text, 'Example report, page 1');
+    assert.strictEqual(all.text, 'Example report, page 1 Example report, page 2 Example report, page 3');
+    assert.strictEqual(all.html.match(/class="VBReport_PageBreak"/g).length, 2);
+    assert.strictEqual(await page.$$eval('#VBReport_PrintBody, .VBReport_PageOff', elements => elements.length), 0);
+    assert.ok(await page.evaluate(() => window.loadedOnce));
     assert.deepStrictEqual(page.errors, []);
 });
