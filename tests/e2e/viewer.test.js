@@ -44,16 +44,13 @@ async function open(name) {
             window.printed.push({ html: body.innerHTML, text: body.innerText.trim().replace(/\s+/g, ' ') });
         };
     });
+    // The site answers 502 until fastcgi-mono-server4 listens; the first page compiles slowly.
     for (let tries = 0; ; tries++) {
-        try {
-            await page.goto(base + name, { timeout: 120000 });
-            break;
-        } catch (error) {
-            if (tries >= 30) throw error;
-            await new Promise(resolve => setTimeout(resolve, 1000));
-        }
+        const response = await page.goto(base + name, { timeout: 120000 }).catch(() => null);
+        if (response && response.ok()) return page;
+        if (tries >= 30) throw new Error(`${name} did not load`);
+        await new Promise(resolve => setTimeout(resolve, 1000));
     }
-    return page;
 }
 
 async function shown(page) {
