@@ -42,6 +42,15 @@ public class ViewerControlTests
         return output.ToString();
     }
 
+    /// <summary>Sends the view state of a render back with the given fields, as a form does.</summary>
+    static string PostBack(string html, string fields)
+    {
+        string key = "id=\"__VIEWSTATE\" value=\"";
+        int start = html.IndexOf(key) + key.Length;
+        string viewState = html.Substring(start, html.IndexOf('"', start) - start);
+        return Render(new ViewerControl { ID = "viewer" }, v => { }, "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState) + "&" + fields);
+    }
+
     static List<string> Report(string format, int count)
     {
         var pages = new List<string>();
@@ -107,15 +116,6 @@ public class ViewerControlTests
         string page = PreviewPage(html);
         Assert.Contains("id=\"vbreport10_S1_header\" data-adv-height=\"21\"", page);
         Assert.Contains("data-adv-height=\"648\">HTML page 1", page);
-    }
-
-    /// <summary>Sends the view state of a render back with the given fields, as a form does.</summary>
-    static string PostBack(string html, string fields)
-    {
-        string key = "id=\"__VIEWSTATE\" value=\"";
-        int start = html.IndexOf(key) + key.Length;
-        string viewState = html.Substring(start, html.IndexOf('"', start) - start);
-        return Render(new ViewerControl { ID = "viewer" }, v => { }, "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState) + "&" + fields);
     }
 
     [Fact]
