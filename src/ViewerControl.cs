@@ -1432,10 +1432,10 @@ namespace JalvoRia.VBReport.Web
                     break;
                 }
 
-                idx = table.IndexOf("_header\"", i - 50);
+                idx = table.IndexOf("_header\"", Math.Max(0, i - 50));
                 if (!(idx > 0 && i > idx && i < idx + 50))
                 {
-                    idx = table.IndexOf("_footer\"", i - 50);
+                    idx = table.IndexOf("_footer\"", Math.Max(0, i - 50));
                     if (!(idx > 0 && i > idx && i < idx + 50))
                     {
                         html = table.Substring(0, i);
@@ -1710,7 +1710,7 @@ namespace JalvoRia.VBReport.Web
         private string imageToBase64String(System.Drawing.Image img)
         {
             MemoryStream ms = new MemoryStream();
-            img.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
+            img.Save(ms, System.Drawing.Imaging.ImageFormat.Gif);
             return Convert.ToBase64String(ms.ToArray(), 0, (int)ms.Length);
         }
 

@@ -71,7 +71,7 @@ public class ViewerControlTests
     {
         int start = html.IndexOf("base64,", html.IndexOf("id=\"" + id + "\"")) + "base64,".Length;
         byte[] bitmap = Convert.FromBase64String(html.Substring(start, html.IndexOf('"', start) - start));
-        return BitConverter.ToInt32(bitmap, 18);
+        return BitConverter.ToInt16(bitmap, 6);
     }
 
     [Fact]
@@ -105,6 +105,10 @@ public class ViewerControlTests
         string html = Render(new ViewerControl { ID = "viewer" }, v => v.Pages = new List<string> { HtmlPage.Substring(HtmlPage.IndexOf("-->") + 3) });
 
         Assert.Matches("data-adv-width=\"793\\.70\\d*\" data-adv-height=\"1112\\.52\\d*\"", PreviewPage(html));
+
+        // A page whose height marker stands within its first 50 characters keeps its body.
+        html = Render(new ViewerControl { ID = "viewer" }, v => v.Pages = new List<string> { "<div id=\"vbreport10_S1_P1\" data-adv-height=\"0\">B</div><script>var t = new TableCreator('vbreport10_S1_P1', 1);</script>" });
+        Assert.Contains("data-adv-height=\"1112.52", PreviewPage(html));
     }
 
     [Fact]
