@@ -610,22 +610,22 @@ namespace JalvoRia.VBReport.Web
             // Small. This keeps the toolbar from wrapping. A width of 0 is kept as it is.
             set
             {
-                double iconBtnWidth = 0;
+                double minWidth = 0;
                 switch (ButtonSize)
                 {
                     case ButtonSize.Large:
-                        iconBtnWidth = 500.0;
+                        minWidth = 500.0;
                         break;
                     case ButtonSize.Medium:
-                        iconBtnWidth = 400.0;
+                        minWidth = 400.0;
                         break;
                     case ButtonSize.Small:
-                        iconBtnWidth = 300.0;
+                        minWidth = 300.0;
                         break;
                 }
-                if (value.Value < iconBtnWidth && value.Value != 0)
+                if (value.Value < minWidth && value.Value != 0)
                 {
-                    value = (int)iconBtnWidth;
+                    value = (int)minWidth;
                 }
                 base.Width = value;
             }
@@ -1724,15 +1724,15 @@ namespace JalvoRia.VBReport.Web
         {
             int pageCount;
 
-            MemoryStream readStream = new MemoryStream();
+            MemoryStream compressedStream = new MemoryStream();
 
             // ページごとのバイト長を保存するリストを作成
             List<int> pagesByteList = new List<int>();
 
-            // leaveOpen is true so that readStream can still be read after the compressor is
+            // leaveOpen is true so that compressedStream can still be read after the compressor is
             // disposed. Disposing the compressor writes the final deflate block, so ToArray must
             // run after this using block ends, not inside it.
-            using (DeflateStream compressor = new DeflateStream(readStream, CompressionMode.Compress, true))
+            using (DeflateStream compressor = new DeflateStream(compressedStream, CompressionMode.Compress, true))
             {
                 pageCount = pages.Count;
 
@@ -1755,13 +1755,13 @@ namespace JalvoRia.VBReport.Web
             }
 
             // 圧縮された文字列をバイト列に変換
-            pagesBinary = readStream.ToArray();
+            pagesBinary = compressedStream.ToArray();
 
             // ページごとの文字列の長さをセット
             pagesSize = pagesByteList.ToArray();
 
-            readStream.Close();
-            readStream = null;
+            compressedStream.Close();
+            compressedStream = null;
         }
 
         /// <summary>
@@ -1773,37 +1773,37 @@ namespace JalvoRia.VBReport.Web
         private static void Decompress(byte[] sourceByte, int[] pagesSize, ref List<string> pages)
         {
             List<string>  pages2 = new List<string> { };
-            MemoryStream readStream = new MemoryStream();
+            MemoryStream inflatedStream = new MemoryStream();
             pages = pages2;
 
             if (sourceByte == null)
                 return;
 
-            MemoryStream writeStream = new MemoryStream(sourceByte);
+            MemoryStream compressedStream = new MemoryStream(sourceByte);
 
             // Inflates the whole stream into memory first, then slices it page by page using the
             // recorded sizes.
-            using (DeflateStream decompressor = new DeflateStream(writeStream, CompressionMode.Decompress, true))
+            using (DeflateStream decompressor = new DeflateStream(compressedStream, CompressionMode.Decompress, true))
             {
-                byte[] pageByte = new byte[1024];
+                byte[] buffer = new byte[1024];
 
                 while (true)
                 {
-                    int read = decompressor.Read(pageByte, 0, pageByte.Length);
+                    int read = decompressor.Read(buffer, 0, buffer.Length);
                     if (read == 0)
                     {
                         break;
                     }
-                    readStream.Write(pageByte, 0, read);
+                    inflatedStream.Write(buffer, 0, read);
                 }
-                pageByte = null;
+                buffer = null;
             }
 
-            writeStream.Close();
-            writeStream = null;
+            compressedStream.Close();
+            compressedStream = null;
 
             // 読み込み位置を先頭に戻す。
-            readStream.Position = 0;
+            inflatedStream.Position = 0;
 
             // 文字列を解凍する。
             long pageCount = pagesSize.Length;
@@ -1812,13 +1812,13 @@ namespace JalvoRia.VBReport.Web
             for (int i = 0; i < pageCount; i++)
             {
                 byte[] page = new byte[pagesSize[i]];
-                readStream.Read(page, 0, pagesSize[i]);
+                inflatedStream.Read(page, 0, pagesSize[i]);
 
                 pages.Add(System.Text.Encoding.UTF8.GetString(page));
             }
 
-            readStream.Close();
-            readStream = null;
+            inflatedStream.Close();
+            inflatedStream = null;
         }
         /// <summary>
         /// TOOLBARのHTMLを作成します。
@@ -1827,8 +1827,8 @@ namespace JalvoRia.VBReport.Web
         private string CreateToolBarHtml()
         {
             string html = "";
-            string id0 = this.ClientID + "$";
-            string id = this.ClientID + "_";
+            string namePrefix = this.ClientID + "$";
+            string idPrefix = this.ClientID + "_";
             if (!ToolButtonVisible)
             {
                 return html;
@@ -1837,7 +1837,7 @@ namespace JalvoRia.VBReport.Web
             html += "\n";
             if (PrintAllButtonVisible)
             {
-                html += "    <input type=\"image\" name=\"" + id0 + buttonPrintAll.ID + "\" id=\"" + id + buttonPrintAll.ID + "\" title=\"" + buttonPrintAll.ToolTip + "\" ";
+                html += "    <input type=\"image\" name=\"" + namePrefix + buttonPrintAll.ID + "\" id=\"" + idPrefix + buttonPrintAll.ID + "\" title=\"" + buttonPrintAll.ToolTip + "\" ";
                 html += "class=\"imageButton\" ";
                 html += "src=\"" + buttonPrintAll.ImageUrl + "\" ";
                 html += "align=\"absmiddle\" style=\"Position:relative; ";
@@ -1845,7 +1845,7 @@ namespace JalvoRia.VBReport.Web
             }
             if (PrintCurrentButtonVisible)
             {
-                html += "<input type=\"image\" name=\"" + id0 + buttonPrintCurrent.ID + "\" id=\"" + id + buttonPrintCurrent.ID + "\" title=\"" + buttonPrintCurrent.ToolTip + "\" ";
+                html += "<input type=\"image\" name=\"" + namePrefix + buttonPrintCurrent.ID + "\" id=\"" + idPrefix + buttonPrintCurrent.ID + "\" title=\"" + buttonPrintCurrent.ToolTip + "\" ";
                 html += "class=\"imageButton\" ";
                 html += "src=\"" + buttonPrintCurrent.ImageUrl + "\" ";
                 html += "align=\"absmiddle\" style=\"Position:relative; ";
@@ -1853,14 +1853,14 @@ namespace JalvoRia.VBReport.Web
             }
             if (PrintAllButtonVisible || PrintCurrentButtonVisible)
             {
-                html += "<input type=\"image\" name=\"" + id0 + separater.ID + "\" id=\"" + id + separater.ID + "\" disabled=\"disabled\" ";
+                html += "<input type=\"image\" name=\"" + namePrefix + separater.ID + "\" id=\"" + idPrefix + separater.ID + "\" disabled=\"disabled\" ";
                 html += "src=\"" + separater.ImageUrl + "\" ";
                 html += "align=\"absmiddle\" style=\"border-color:#FFFFFF;border-width:1px;border-style:None;Position:relative;";
                 html += "Top:" + separater.Style["Top"].ToString() + "; Left:" + separater.Style["Left"].ToString() + ";\" />";
             }
             if (FirstButtonVisible)
             {
-                html += "<input type=\"image\" name=\"" + id0 + buttonFirst.ID + "\" id=\"" + id + buttonFirst.ID + "\" title=\"" + buttonFirst.ToolTip + "\" ";
+                html += "<input type=\"image\" name=\"" + namePrefix + buttonFirst.ID + "\" id=\"" + idPrefix + buttonFirst.ID + "\" title=\"" + buttonFirst.ToolTip + "\" ";
                 html += "class=\"imageButton\" ";
                 html += "src=\"" + buttonFirst.ImageUrl + "\" ";
                 html += "align=\"absmiddle\" style=\"Position:relative; ";
@@ -1868,25 +1868,25 @@ namespace JalvoRia.VBReport.Web
             }
             if (PrevButtonVisible)
             {
-                html += "<input type=\"image\" name=\"" + id0 + buttonPrev.ID + "\" id=\"" + id + buttonPrev.ID + "\" title=\"" + buttonPrev.ToolTip + "\" ";
+                html += "<input type=\"image\" name=\"" + namePrefix + buttonPrev.ID + "\" id=\"" + idPrefix + buttonPrev.ID + "\" title=\"" + buttonPrev.ToolTip + "\" ";
                 html += "class=\"imageButton\" ";
                 html += "src=\"" + buttonPrev.ImageUrl + "\" ";
                 html += "align=\"absmiddle\" style=\"Position:relative; ";
                 html += "Top:" + buttonPrev.Style["Top"].ToString() + "; Left:" + buttonPrev.Style["Left"].ToString() + ";\" />";
             }
 
-            html += "<input type=\"text\" name=\"" + id0 + textboxPage.ID + "\" id=\"" + id + textboxPage.ID + "\" title=\"" + textboxPage.ToolTip + "\" value=\"" + textboxPage.Text + "\" ";
+            html += "<input type=\"text\" name=\"" + namePrefix + textboxPage.ID + "\" id=\"" + idPrefix + textboxPage.ID + "\" title=\"" + textboxPage.ToolTip + "\" value=\"" + textboxPage.Text + "\" ";
             html += "style=\"border-style:None;font-family:" + textboxPage.Font.Name.ToString() + ";";
             html += "font-size:" + textboxPage.Font.Size.ToString() + ";height:" + textboxPage.Height.ToString() + ";width:" + textboxPage.Width.ToString() + ";text-align:right;Position:relative;";
             html += "Top:" + textboxPage.Style["Top"].ToString() + "; Left:" + textboxPage.Style["Left"].ToString() + ";\" />";
-            html += "<span id=\"" + id + labelTotalPage.ID + "\" title=\"" + labelTotalPage.ToolTip + "\" ";
+            html += "<span id=\"" + idPrefix + labelTotalPage.ID + "\" title=\"" + labelTotalPage.ToolTip + "\" ";
             html += "style=\"display:inline-block;border-style:None;font-family:" + labelTotalPage.Font.Name.ToString() + ";";
             html += "font-size:" + labelTotalPage.Font.Size.ToString() + ";height:" + labelTotalPage.Height.ToString() + ";width:" + labelTotalPage.Width.ToString() + ";text-align:left;vertical-align:bottom;Position:relative;";
             html += "Top:" + labelTotalPage.Style["Top"].ToString() + "; Left:" + labelTotalPage.Style["Left"].ToString() + ";\">";
             html += labelTotalPage.Text + "</span>";
             if (NextButtonVisible)
             {
-                html += "<input type=\"image\" name=\"" + id0 + buttonNext.ID + "\" id=\"" + id + buttonNext.ID + "\" title=\"" + buttonNext.ToolTip + "\" ";
+                html += "<input type=\"image\" name=\"" + namePrefix + buttonNext.ID + "\" id=\"" + idPrefix + buttonNext.ID + "\" title=\"" + buttonNext.ToolTip + "\" ";
                 html += "class=\"imageButton\" ";
                 html += "src=\"" + buttonNext.ImageUrl + "\" ";
                 html += "align=\"absmiddle\" style=\"Position:relative; ";
@@ -1894,7 +1894,7 @@ namespace JalvoRia.VBReport.Web
             }
             if (LastButtonVisible)
             {
-                html += "<input type=\"image\" name=\"" + id0 + buttonLast.ID + "\" id=\"" + id + buttonLast.ID + "\" title=\"" + buttonLast.ToolTip + "\" ";
+                html += "<input type=\"image\" name=\"" + namePrefix + buttonLast.ID + "\" id=\"" + idPrefix + buttonLast.ID + "\" title=\"" + buttonLast.ToolTip + "\" ";
                 html += "class=\"imageButton\" ";
                 html += "src=\"" + buttonLast.ImageUrl + "\" ";
                 html += "align=\"absmiddle\" style=\"Position:relative; ";
@@ -1945,18 +1945,18 @@ namespace JalvoRia.VBReport.Web
                 try
                 {
                     html += "<div id=\"" + jsPrintParentID + "\" >\n";
-                    string page2 = pages[pageNo - 1];
+                    string shownPage = pages[pageNo - 1];
 
                     // サイズ変更
                     if (viewerMode == PageType.Html)
                     {
                         if (psize.Width > 0 || psize.Height > 0)
                         {
-                            page2 = SetTableSize(page2, psize);
+                            shownPage = SetTableSize(shownPage, psize);
                         }
                     }
 
-                    html += page2 + "\n";
+                    html += shownPage + "\n";
                     html += "</div>\n";
 
                     // 全ページ印刷
@@ -1967,7 +1967,7 @@ namespace JalvoRia.VBReport.Web
                         // 各ページ
                         for (int i = 1; i <= pages.Count; i++)
                         {
-                            string page3 = pages[i - 1];
+                            string printPage = pages[i - 1];
                             // 表示モードがHTMLの場合
                             if (viewerMode == PageType.Html)
                             {
@@ -1975,25 +1975,25 @@ namespace JalvoRia.VBReport.Web
                                 string id = "";
                                 string headerId = "";
                                 string footerId = "";
-                                GetPageId(page3, ref id, ref headerId, ref footerId);
+                                GetPageId(printPage, ref id, ref headerId, ref footerId);
 
                                 // 印刷用ページＩＤを作成
                                 string newId = "vbreport10_PrintAll" + i.ToString();
 
                                 // 印刷用ページＩＤ変換
-                                page3 = ReplacePageId(page3, headerId, newId + "_header");
-                                page3 = ReplacePageId(page3, footerId, newId + "_footer");
-                                page3 = ReplacePageId(page3, id, newId);
+                                printPage = ReplacePageId(printPage, headerId, newId + "_header");
+                                printPage = ReplacePageId(printPage, footerId, newId + "_footer");
+                                printPage = ReplacePageId(printPage, id, newId);
                             }
 
                             if (i == 1)
                             {
-                                html += page3 + "\n";
+                                html += printPage + "\n";
                             }
                             else
                             {
                                 html += "<div class=\"VBReport_PageBreak\">\n";
-                                html += page3 + "\n";
+                                html += printPage + "\n";
                                 html += "</div>\n";
                             }
                         }
@@ -2516,19 +2516,19 @@ namespace JalvoRia.VBReport.Web
             // Borders take twice their width from the width but only once from the height, because
             // the toolbar above already draws the top edge.
             double dblH = Height.Value - ToolBarHeight;
-            string boderStr = "";
+            string borderStr = "";
             if (BorderStyle != HtmlBorderStyle.NotSet)
             {
                 if (borderVisible)
                 {
-                    boderStr = " border-spacing: 1px; border-color: " + htmlBorderColor + "; border-width: " + htmlBorderWidth + "; border-style: " + htmlBorderStyle + ";";
+                    borderStr = " border-spacing: 1px; border-color: " + htmlBorderColor + "; border-width: " + htmlBorderWidth + "; border-style: " + htmlBorderStyle + ";";
                     dblW -= Convert.ToInt32(BorderWidth.Value) * 2;
                     dblH -= Convert.ToInt32(BorderWidth.Value);
                 }
             }
 
             // 枠（プレビュー表示領域）
-            tablePageStr += "    <div id=\"" + jsPrintParentID + "_PreviewArea\" style=\"width: " + dblW.ToString() + "px; height:" + dblH.ToString() + "px; overflow-x: auto; overflow-y: auto; " + boderStr + " \">\n";
+            tablePageStr += "    <div id=\"" + jsPrintParentID + "_PreviewArea\" style=\"width: " + dblW.ToString() + "px; height:" + dblH.ToString() + "px; overflow-x: auto; overflow-y: auto; " + borderStr + " \">\n";
             // 枠（プレビュー表示領域）
             tablePageStr += "        <table style=\"background-color: #999999; border-spacing: 0px; ";
             tablePageStr += "width: 100%; height: 100%; margin: 0; padding: 0; \">\n";
@@ -2761,21 +2761,21 @@ namespace JalvoRia.VBReport.Web
             // "p1a2" gives 12. Text with no digits leaves the page as it is.
             if (!int.TryParse(text, out val))
             {
-                string text1 = "";
-                int z = 0;
+                string digits = "";
+                int digit = 0;
 
                 for (int i = 0; i < text.Length; i++)
                 {
-                    if (int.TryParse(text[i].ToString(), out z))
+                    if (int.TryParse(text[i].ToString(), out digit))
                     {
-                        text1 += text[i].ToString();
+                        digits += text[i].ToString();
                     }
                 }
-                if (text1 == "")
+                if (digits == "")
                 {
                     return;
                 }
-                int.TryParse(text1, out val);
+                int.TryParse(digits, out val);
             }
 
             pageNo = val;
