@@ -131,7 +131,7 @@ namespace JalvoRia.VBReport.Web
         {
             get
             {
-                if ((int[])ViewState["PagesSize"] != null)
+                if (ViewState["PagesSize"] != null)
                 {
                     return (int[])ViewState["PagesSize"];
                 }
@@ -308,10 +308,8 @@ namespace JalvoRia.VBReport.Web
             get
             {
                 List<string> pages = null;
-                byte[] pagesByte = null;
-                int[] pagesSize = null;
-                pagesByte = PagesBinary;
-                pagesSize = PagesSize;
+                byte[] pagesByte = PagesBinary;
+                int[] pagesSize = PagesSize;
                 if (pagesByte != null && pagesByte.Length > 0)
                 {
                     Decompress(pagesByte, pagesSize, ref pages);
@@ -723,8 +721,6 @@ namespace JalvoRia.VBReport.Web
         /// <returns></returns>
         private bool CheckPagesType(string page)
         {
-            bool ret = true;
-
             try
             {
                 // 表ならHTML
@@ -744,7 +740,7 @@ namespace JalvoRia.VBReport.Web
                 return false;
             }
 
-            return ret;
+            return true;
         }
 
         /// <summary>
@@ -753,7 +749,6 @@ namespace JalvoRia.VBReport.Web
         /// <returns></returns>
         private bool GetPagesAttribute(string page)
         {
-            bool ret = true;
             string val = "";
 
             var attr = new WebPagesAttribute();
@@ -761,7 +756,7 @@ namespace JalvoRia.VBReport.Web
             try
             {
                 // AdvPaperAttribute
-                if (ViewerMode == ViewerControl.PageType.Html)
+                if (ViewerMode == PageType.Html)
                 {
                     int si = page.IndexOf("<!--AdvPaperAttribute:");
                     if (si >= 0)
@@ -833,7 +828,7 @@ namespace JalvoRia.VBReport.Web
                 return false;
             }
 
-            return ret;
+            return true;
         }
 
         #endregion
@@ -1111,7 +1106,6 @@ namespace JalvoRia.VBReport.Web
                 btnSize.Y -= 1;
             }
 
-            int totalPage = TotalPage;
             if (ToolButtonVisible)
             {
                 if (PrintAllButtonVisible)
@@ -1181,14 +1175,6 @@ namespace JalvoRia.VBReport.Web
                 textboxPage.Style["Position"] = "relative";
                 int textBoxTop = btnSize.Top;
                 textBoxTop += 1;
-                if (buttonSize >= 24)
-                {
-                    textBoxTop -= 0;
-                }
-                if (buttonSize >= 32)
-                {
-                    textBoxTop -= 0;
-                }
                 // Without a separator image in the row, the line height changes, so the text box
                 // top is nudged by a size-dependent amount to stay aligned with the icons.
                 if (!separater.Visible)
@@ -1218,7 +1204,7 @@ namespace JalvoRia.VBReport.Web
                 textboxPage.Style["Left"] = btnSize.Left.ToString() + "px";
                 // For Large 38, the text box is 76 + 12 = 88px wide and the label is 76 + 19 =
                 // 95px wide. The font size is half the button size.
-                textboxPage.Width = (int)(buttonSize * 2 + (buttonSize / 3));
+                textboxPage.Width = buttonSize * 2 + (buttonSize / 3);
                 textboxPage.Height = btnSize.Height;
                 // These are placeholder texts; RedrawLayout fills in the real page number and
                 // total.
@@ -1233,7 +1219,7 @@ namespace JalvoRia.VBReport.Web
                 int labelTop = btnSize.Top;
                 labelTotalPage.Style["Top"] = labelTop.ToString() + "px";
                 labelTotalPage.Style["Left"] = btnSize.Left.ToString() + "px";
-                labelTotalPage.Width = (int)(buttonSize * 2 + (buttonSize / 2));
+                labelTotalPage.Width = buttonSize * 2 + (buttonSize / 2);
                 labelTotalPage.Height = btnSize.Height;
                 labelTotalPage.Text = "/ 0";
                 labelTotalPage.Font.Size = buttonSize / 2;
@@ -1541,7 +1527,7 @@ namespace JalvoRia.VBReport.Web
         /// <returns>印刷用紙の高さ</returns>
         private double GetPaperHeight()
         {
-            double ph = 0f;
+            double ph = 0d;
 
             if (PagesAttribute != null)
             {
@@ -1772,9 +1758,8 @@ namespace JalvoRia.VBReport.Web
         /// <param name="pages">解凍された文字列</param>
         private static void Decompress(byte[] sourceByte, int[] pagesSize, ref List<string> pages)
         {
-            List<string>  pages2 = new List<string> { };
             MemoryStream inflatedStream = new MemoryStream();
-            pages = pages2;
+            pages = new List<string>();
 
             if (sourceByte == null)
                 return;
@@ -1933,7 +1918,6 @@ namespace JalvoRia.VBReport.Web
             {
                 pageNo = 1;
             }
-            int scale = Scale;
             if (Width.Value > 0 || Height.Value > 0)
             {
                 psize = new Size((int)Width.Value - 6, (int)Height.Value - 6);
@@ -2215,14 +2199,6 @@ namespace JalvoRia.VBReport.Web
             }
             else
             {
-                buttonPrintAll.Click -= null;
-                buttonPrintCurrent.Click -= null;
-                buttonFirst.Click -= null;
-                buttonPrev.Click -= null;
-                textboxPage.TextChanged -= null;
-                buttonNext.Click -= null;
-                buttonLast.Click -= null;
-
                 textboxPage.AutoPostBack = false;
             }
 
@@ -2284,7 +2260,6 @@ namespace JalvoRia.VBReport.Web
             string jsStr = "";
             string btnStr = "";
             string tablePageStr = "";
-            string previewAreaStr = "";
             int printAllFlg = 0;
             int totalPage = 0;
             int viewPage = 0;
