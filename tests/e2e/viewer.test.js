@@ -69,7 +69,7 @@ async function postBack(page, action) {
 const disabled = (page, button) => page.$eval('#viewer_button' + button,
     element => element.disabled || element.classList.contains('aspNetDisabled'));
 
-test('job 2: the toolbar buttons page through the report, the first click included', async () => {
+test('the toolbar buttons page through the report, the first click included', async () => {
     const page = await open('Default.aspx');
     assert.deepStrictEqual(await shown(page), { box: '1', label: ' / 3', text: 'Example report, page 1' });
     assert.ok(await disabled(page, 'First') && await disabled(page, 'Prev'));
@@ -88,7 +88,7 @@ test('job 2: the toolbar buttons page through the report, the first click includ
     assert.strictEqual((await shown(page)).text, 'Example report, page 1');
 });
 
-test('job 3: a typed page number is read by the page box rules', async () => {
+test('a typed page number is read by the page box rules', async () => {
     const page = await open('Default.aspx');
     const type = async text => {
         await page.fill('#viewer_textboxPage', text);
@@ -102,7 +102,7 @@ test('job 3: a typed page number is read by the page box rules', async () => {
     assert.strictEqual(await type('0'), 'Example report, page 1');
 });
 
-test('job 4: print current prints the shown page alone and restores the view', async () => {
+test('print current prints the shown page alone and restores the view', async () => {
     const page = await open('Default.aspx');
     await postBack(page, () => page.click('#viewer_buttonNext'));
     await page.click('#viewer_buttonPrintCurrent');
@@ -114,7 +114,7 @@ test('job 4: print current prints the shown page alone and restores the view', a
     assert.strictEqual((await shown(page)).text, 'Example report, page 2');
 });
 
-test('job 5: print all posts back and prints every page, one per sheet', async () => {
+test('print all posts back and prints every page, one per sheet', async () => {
     const page = await open('Default.aspx');
     await postBack(page, () => page.click('#viewer_buttonPrintAll'));
     await page.waitForFunction(() => window.printed.length > 0);
@@ -127,7 +127,7 @@ test('job 5: print all posts back and prints every page, one per sheet', async (
     assert.deepStrictEqual(page.errors, []);
 });
 
-test('job 6: with a ScriptManager the client control pages and prints with no postback', async () => {
+test('with a ScriptManager the client control pages and prints with no postback', async () => {
     const page = await open('Ajax.aspx');
     await page.evaluate(() => { window.loadedOnce = true; });
     const visible = () => page.$$eval('#viewer_PrintParent > div', pages => pages.map(div => div.style.display));
